@@ -667,7 +667,7 @@ namespace DRAMEDOR
             string printer_sign = "~STATUS";
             byte[] printer_command = System.Text.Encoding.ASCII.GetBytes(printer_sign);
             sendcommand(printer_command);
-            readstream(1000,"END");
+            readstream(delay,"END");
             return byte_to_string;
         }
 
