@@ -47,7 +47,6 @@ namespace DRAMEDOR.Stubs
                     if (line.Length == 0)
                         continue;
                     Console.WriteLine("[" + connection + "] " + line);
-                    string[] fields = line.Split(';');
                     if (line.EndsWith("~STATUS"))
                     {
                         string status = "STATUS;CONNECTION;" + connection + "\r\nCOMMANDS;" + commands
@@ -57,6 +56,7 @@ namespace DRAMEDOR.Stubs
                         continue;
                     }
                     commands++;
+                    string[] fields = line.Split(';');
                     if (fields[0].EndsWith("CREATE") && fields.Length > 1)
                         formats.Add(fields[1]);
                     else if (fields[0].EndsWith("EXECUTE") && fields.Length > 2)
