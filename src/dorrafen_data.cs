@@ -145,7 +145,7 @@ namespace DRAMEDOR
         /// </summary>
         public string printer_write_rfid(int length, string membank, string type, string text)
         {
-            string s1 = "RFWTAG;" + length + ";" + membank;
+            string s1 = "RFWTAG;" + length + ";" + membank + CRLF;
             string s2 = length + ";" + type + ";*" + text + "*" + CRLF
                 + "STOP";
 
@@ -154,7 +154,7 @@ namespace DRAMEDOR
 
         public string printer_write_rfid_lock(string LOCK, string format, int length, string membank, string type, string text)
         {
-            string s1 = "RFWTAG;LOCK" + LOCK + ";" + format + ";" + length + ";" + membank;
+            string s1 = "RFWTAG;LOCK" + LOCK + ";" + format + ";" + length + ";" + membank + CRLF;
             string s2 = length + ";" + type + ";*" + text + "*" + CRLF
                 + "STOP";
             return s1 + s2;
@@ -165,7 +165,7 @@ namespace DRAMEDOR
         /// </summary>
         public string printer_read_rfid(int length, string membank, string type, string text)
         {
-            string step1 = "RFRTAG;" + length + ";" + "EPC";
+            string step1 = "RFRTAG;" + length + ";" + membank + CRLF;
 
             string step2 = (length + ";DF1;") + type + CRLF +
             "STOP" + CRLF;
@@ -177,7 +177,7 @@ namespace DRAMEDOR
 
         public string printer_read_rfid_lock(string LOCK, string format, int length, string membank, string type, string text)
         {
-            string step1 = "RFRTAG;" + length + ";" + "EPC";
+            string step1 = "RFRTAG;LOCK" + LOCK + ";" + format + ";" + length + ";" + membank + CRLF;
 
             string step2 = (length + ";DF1;") + type + CRLF +
             "STOP" + CRLF;
@@ -193,18 +193,18 @@ namespace DRAMEDOR
         /// </summary>
         public string printer_write_rfid_checked(int length, string membank, string type, string text)
         {
-            string s1 = "RFWTAG;" + length + ";" + membank;
+            string s1 = "RFWTAG;" + length + ";" + membank + CRLF;
             string s2 = length + ";" + type + ";*" + text + "*" + CRLF
                 + "STOP";
 
-            string step1 = "RFRTAG;" + length + ";" + "EPC";
+            string step1 = "RFRTAG;" + length + ";" + membank + CRLF;
 
             string step2 = (length  + ";DF1;") + type + CRLF +
             "STOP" + CRLF;
 
             string step3 = "VERIFY;" + "DF1;" + type + ";*#DF1 = *;*" + CRLF + "*";
 
-            return s1 + s2 + step1 + step2 + step3;
+            return s1 + s2 + CRLF + step1 + step2 + step3;
         }
 
         /// <summary>
@@ -213,19 +213,19 @@ namespace DRAMEDOR
         /// </summary>
         public string printer_write_rfid_checked_lock(string LOCK, string format, int length, string membank, string type, string text)
         {
-            string s1 = "RFWTAG;LOCK" + LOCK + ";" + format + ";" + length + ";" + membank;
+            string s1 = "RFWTAG;LOCK" + LOCK + ";" + format + ";" + length + ";" + membank + CRLF;
             string s2 = length + ";" + type + ";*" + text + "*" + CRLF
                 + "STOP";
 
 
-            string step1 = "RFRTAG;LOCK" + LOCK + ";" + format + ";" + length + ";" + membank;
+            string step1 = "RFRTAG;LOCK" + LOCK + ";" + format + ";" + length + ";" + membank + CRLF;
 
             string step2 = (length + ";DF1;") + type + CRLF +
             "STOP" + CRLF;
 
             string step3 = "VERIFY;" + "DF1;" + type + ";*#DF1 = *;*" + CRLF + "*";
 
-            return s1 + s2 + step1 + step2 + step3;
+            return s1 + s2 + CRLF + step1 + step2 + step3;
         }
     }
 }

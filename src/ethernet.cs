@@ -606,7 +606,7 @@ namespace DRAMEDOR
         {
             string define = "RFWTAG;" + length + ";EPC";
             string data = length + ";" + type + ";*" + text + "*" + CRLF + "STOP";
-            string command = define + data;
+            string command = define + CRLF + data;
             if (sendcommand(command))
                 return true;
             return false;        

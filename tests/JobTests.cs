@@ -142,7 +142,7 @@ namespace DRAMEDOR.Tests
             var client = Open(printer, listener);
             Assert.True(printer.printer_write_rfid(96, "H", "AB"));
             printer.closeport();
-            Assert.Equal("RFWTAG;96;EPC96;H;*AB*\r\nSTOP\r\n", ReadAll(client));
+            Assert.Equal("RFWTAG;96;EPC\r\n96;H;*AB*\r\nSTOP\r\n", ReadAll(client));
             listener.Stop();
         }
 
@@ -211,16 +211,16 @@ namespace DRAMEDOR.Tests
         public void J9_OfflineRfidText()
         {
             var data = new dorrafen_data();
-            const string write = "RFWTAG;96;EPC96;H;*AB*\r\nSTOP";
-            const string writeLock = "RFWTAG;LOCK1;F;96;EPC96;H;*AB*\r\nSTOP";
-            const string read = "RFRTAG;96;EPC96;DF1;H\r\nSTOP\r\nVERIFY;DF1;H;*#DF1 = *;*\r\n*";
-            Assert.Equal(write, data.printer_write_rfid(96, "EPC", "H", "AB"));
-            Assert.Equal(writeLock, data.printer_write_rfid_lock("1", "F", 96, "EPC", "H", "AB"));
-            Assert.Equal(read, data.printer_read_rfid(96, "EPC", "H", "AB"));
-            Assert.Equal(read, data.printer_read_rfid_lock("1", "F", 96, "EPC", "H", "AB"));
-            Assert.Equal(write + read, data.printer_write_rfid_checked(96, "EPC", "H", "AB"));
-            Assert.Equal(writeLock + "RFRTAG;LOCK1;F;96;EPC96;DF1;H\r\nSTOP\r\nVERIFY;DF1;H;*#DF1 = *;*\r\n*",
-                data.printer_write_rfid_checked_lock("1", "F", 96, "EPC", "H", "AB"));
+            const string write = "RFWTAG;96;TID\r\n96;H;*AB*\r\nSTOP";
+            const string writeLock = "RFWTAG;LOCK1;F;96;TID\r\n96;H;*AB*\r\nSTOP";
+            const string read = "96;TID\r\n96;DF1;H\r\nSTOP\r\nVERIFY;DF1;H;*#DF1 = *;*\r\n*";
+            Assert.Equal(write, data.printer_write_rfid(96, "TID", "H", "AB"));
+            Assert.Equal(writeLock, data.printer_write_rfid_lock("1", "F", 96, "TID", "H", "AB"));
+            Assert.Equal("RFRTAG;" + read, data.printer_read_rfid(96, "TID", "H", "AB"));
+            Assert.Equal("RFRTAG;LOCK1;F;" + read, data.printer_read_rfid_lock("1", "F", 96, "TID", "H", "AB"));
+            Assert.Equal(write + "\r\nRFRTAG;" + read, data.printer_write_rfid_checked(96, "TID", "H", "AB"));
+            Assert.Equal(writeLock + "\r\nRFRTAG;LOCK1;F;" + read,
+                data.printer_write_rfid_checked_lock("1", "F", 96, "TID", "H", "AB"));
         }
 
         [Fact]
