@@ -635,7 +635,7 @@ namespace DRAMEDOR
                         int result = tempSocket.Receive(buffer, buffer.Length, SocketFlags.None);
                         if (result > 0)
                         {
-                            byte_to_string = System.Text.Encoding.ASCII.GetString(buffer, 0, buffer.Length).Replace("\0","");
+                            byte_to_string = System.Text.Encoding.ASCII.GetString(buffer, 0, result).Replace("\0","");
                             abs_return_string += byte_to_string;
                             byte_to_string = abs_return_string; 
                             
@@ -646,6 +646,8 @@ namespace DRAMEDOR
                             else
                                 continue;
                         }
+                        else
+                            return ("-1");
                     }
                     
                 }
@@ -667,8 +669,9 @@ namespace DRAMEDOR
             string printer_sign = "~STATUS";
             byte[] printer_command = System.Text.Encoding.ASCII.GetBytes(printer_sign);
             sendcommand(printer_command);
-            readstream(delay,"END");
-            return byte_to_string;
+            if (readstream(delay,"END"))
+                return byte_to_string;
+            return ("-1");
         }
 
         #region Readstream - Check Printer Status
@@ -699,7 +702,7 @@ namespace DRAMEDOR
             int result=0;
             string bytestring = "";
             Thread.Sleep(delay);
-            if (tempSocket.Connected == true && tempSocket.Poll(-1, SelectMode.SelectRead))
+            if (tempSocket.Connected == true && tempSocket.Poll(tempSocket.ReceiveTimeout * 1000, SelectMode.SelectRead))
             {
                 try
                 {
@@ -710,13 +713,15 @@ namespace DRAMEDOR
                             {
                                 for (int i = 0; i <= result - 1; i++)
                                 {
-                                    byte_to_string = System.Text.Encoding.ASCII.GetString(buffer, 0, buffer.Length).Replace("\0", "");
-                                    bytestring += byte_to_string;
+                                    bytestring += System.Text.Encoding.ASCII.GetString(buffer, 0, result).Replace("\0", "");
+                                    byte_to_string = bytestring;
                                     if (byte_to_string.Contains(judgement))
                                         return true;
-                                    continue;
+                                    break;
                                 }
                             }
+                            else
+                                return false;
                     }
                 }
                 catch
@@ -737,7 +742,7 @@ namespace DRAMEDOR
             byte[] buffer = new byte[1024];
             int result = 0;
             Thread.Sleep(delay);
-            if (tempSocket.Connected == true && tempSocket.Poll(-1, SelectMode.SelectRead))
+            if (tempSocket.Connected == true && tempSocket.Poll(tempSocket.ReceiveTimeout * 1000, SelectMode.SelectRead))
             {
                 try
                 {
@@ -754,6 +759,8 @@ namespace DRAMEDOR
                                     continue;
                                 }
                             }
+                            else
+                                return false;
                     }
                 }
                 catch

@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -46,6 +47,14 @@ namespace DRAMEDOR.Tests
             client.GetStream().CopyTo(text);
             client.Close();
             return Encoding.ASCII.GetString(text.ToArray());
+        }
+
+        /// <summary>Gives the call's result, failing where it has not returned within 10 s.</summary>
+        static string Within(Func<string> call)
+        {
+            var task = Task.Run(call);
+            Assert.True(task.Wait(10000));
+            return task.Result;
         }
 
         static TcpClient Open(ethernet printer, TcpListener listener)
@@ -152,18 +161,23 @@ namespace DRAMEDOR.Tests
             var printer = new ethernet();
             var listener = Listen();
             var client = Open(printer, listener);
-            var reply = Encoding.ASCII.GetBytes("READY\r\nEND\r\n");
+            string text = new string('A', 1500) + "\r\nEND\r\n"; // longer than one receive
+            var reply = Encoding.ASCII.GetBytes(text);
             client.GetStream().Write(reply, 0, reply.Length);
-            Assert.Equal("READY\r\nEND\r\n", printer.printer_status());
+            Assert.Equal(text, printer.printer_status());
             client.GetStream().Write(reply, 0, reply.Length);
             var clock = Stopwatch.StartNew();
-            Assert.Equal("READY\r\nEND\r\n", printer.printer_status(1300));
+            Assert.Equal(text, printer.printer_status(1300));
             Assert.True(clock.ElapsedMilliseconds >= 1300);
             printer.closeport();
             Assert.Equal("~STATUS~STATUS\r\n", ReadAll(client));
 
             client = Open(printer, listener);
             Assert.Equal("-1", printer.printer_status());
+            Assert.Equal("-1", Within(() => printer.printer_status(0)));
+            client.Client.Shutdown(SocketShutdown.Send); // the printer closes its side
+            Assert.Equal("-1", Within(printer.printer_status));
+            Assert.Equal("-1", Within(() => printer.printer_status(0)));
             printer.closeport();
             client.Close();
             listener.Stop();
