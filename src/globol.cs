@@ -243,7 +243,7 @@ namespace DRAMEDOR
             {
                 for (int i = 0; i < old_bmp.Width; i++)
                 {
-                    if (Convert.ToInt32(old_bmp.GetPixel(i, j).ToArgb()) <= color_boundary)
+                    if (old_bmp.GetPixel(i, j).ToArgb() <= color_boundary)
                     {
                         pointStart = new Point(i, j);
                         break;
@@ -259,7 +259,7 @@ namespace DRAMEDOR
             {
                 for (int i = 0; i < old_bmp.Width; i++)
                 {
-                    if (Convert.ToInt32(old_bmp.GetPixel(i, j).ToArgb()) <= color_boundary)
+                    if (old_bmp.GetPixel(i, j).ToArgb() <= color_boundary)
                     {
                         pointEnd = new Point(i, j);
                         break;
@@ -275,7 +275,7 @@ namespace DRAMEDOR
             {
                 for (int j = 0; j < old_bmp.Height; j++)
                 {
-                    if (Convert.ToInt32(old_bmp.GetPixel(i, j).ToArgb()) <= color_boundary)
+                    if (old_bmp.GetPixel(i, j).ToArgb() <= color_boundary)
                     {
                         pointLeftTop = new Point(i, j);
                         break;
@@ -292,7 +292,7 @@ namespace DRAMEDOR
             {
                 for (int j = 0; j < old_bmp.Height; j++)
                 {
-                    if (Convert.ToInt32(old_bmp.GetPixel(i, j).ToArgb()) <= color_boundary)
+                    if (old_bmp.GetPixel(i, j).ToArgb() <= color_boundary)
                     {
                         pointRightBottom = new Point(i, j);
                         break;
