@@ -307,7 +307,6 @@ namespace DRAMEDOR
         public void sendcommandNOCRLF(string command)
         {
             byte[] cmd_byte = System.Text.Encoding.ASCII.GetBytes(command);
-            byte[] crlf_byte = System.Text.Encoding.ASCII.GetBytes(CRLF);
             tempSocket.Send(cmd_byte, cmd_byte.Length, SocketFlags.None);
         }
 
@@ -376,7 +375,6 @@ namespace DRAMEDOR
         /// <param name="command">Byte[] type. The instructional commands for printer.</param>
         public void sendcommandNOCRLF(byte[] command)
         {
-            byte[] crlf_byte = System.Text.Encoding.ASCII.GetBytes(CRLF);
             tempSocket.Send(command, command.Length, SocketFlags.None);
         }
         #region SDK About
@@ -618,7 +616,6 @@ namespace DRAMEDOR
         public string printer_status()
         {
             byte[] buffer = new byte[1024];
-            string bytestring = "";
             string printer_sign = "~STATUS";
             byte[] printer_command = System.Text.Encoding.ASCII.GetBytes(printer_sign);
             string abs_return_string = "";
