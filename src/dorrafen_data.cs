@@ -10,14 +10,12 @@ namespace DRAMEDOR
         static byte[] CRLF_byte = new byte[] { 13, 10 };
 
         /// <summary>
-        /// Takes no arguments and always prefixes "~". The two-argument overload below lets the
+        /// Takes no sign and always prefixes "~". The two-argument overload below lets the
         /// caller supply the prefix sign.
         /// </summary>
         public string download_format(string filename)
         {
-            string s = "~";
-
-            return s + "CREATE;" + filename + ";X";
+            return "~CREATE;" + filename + ";X";
         }
 
         /// <summary>
@@ -26,9 +24,7 @@ namespace DRAMEDOR
         /// </summary>
         public string download_format(string sign, string filename)
         {
-            string s = sign;
-
-            return s + "CREATE;" + filename + ";X";
+            return sign + "CREATE;" + filename + ";X";
         }
 
         /// <summary>
