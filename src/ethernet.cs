@@ -481,8 +481,8 @@ namespace DRAMEDOR
         /// <param name="text">This feature is used to specify the printing text.</param>
         public bool printer_font(int y, int x, int font_width, int font_height, string text)
         {
-            string barcode_define = "ALPHA" + CRLF + y + ";" + x + ";" + font_width + ";" + font_height + ";" + "*" + text + "*" + CRLF + "STOP";
-            if (sendcommand(barcode_define))
+            string font_define = "ALPHA" + CRLF + y + ";" + x + ";" + font_width + ";" + font_height + ";" + "*" + text + "*" + CRLF + "STOP";
+            if (sendcommand(font_define))
                 return true;
             return false;
         }
@@ -497,8 +497,8 @@ namespace DRAMEDOR
         /// <param name="text">This feature is used to specify the printing text.</param>
         public bool printer_font_twobyte(int y, int x, int font_width, int font_height, string text)
         {
-            string barcode_define = "TWOBYTE" + CRLF + y + ";" + x + ";" + font_width + ";" + font_height + ";" + "*" + text + "*" + CRLF + "STOP";
-            if (sendcommand(barcode_define))
+            string font_define = "TWOBYTE" + CRLF + y + ";" + x + ";" + font_width + ";" + font_height + ";" + "*" + text + "*" + CRLF + "STOP";
+            if (sendcommand(font_define))
                 return true;
             return false;
         }
@@ -513,8 +513,8 @@ namespace DRAMEDOR
         /// <param name="y2">This feature is used to specify the rectangle y axis height length for printing.</param>
         public bool printer_box(int thickness, int x1, int y1, int x2, int y2)
         {
-            string barcode_define = "BOX"+CRLF + thickness +";" +x1 + ";" + y1 + ";" + x2 + ";" + y2+CRLF+"STOP";
-            if (sendcommand(barcode_define))
+            string box_define = "BOX"+CRLF + thickness +";" +x1 + ";" + y1 + ";" + x2 + ";" + y2+CRLF+"STOP";
+            if (sendcommand(box_define))
                 return true;
             return false;
         }
@@ -529,8 +529,8 @@ namespace DRAMEDOR
         /// <param name="y2">This feature is used to specify the line y axis length for printing.</param>
         public bool printer_diagonal(int thickness, int x1, int y1, int x2, int y2)
         {
-            string barcode_define = "DIAG" + CRLF + thickness + ";" + x1 + ";" + y1 + ";" + x2 + ";" + y2 + CRLF + "STOP";
-            if (sendcommand(barcode_define))
+            string line_define = "DIAG" + CRLF + thickness + ";" + x1 + ";" + y1 + ";" + x2 + ";" + y2 + CRLF + "STOP";
+            if (sendcommand(line_define))
                 return true;
             return false;
         }
@@ -545,8 +545,8 @@ namespace DRAMEDOR
         /// <param name="y2">This feature is used to specify the line y axis length for printing.</param>
         public bool printer_horizontal(int thickness, int x1, int y1, int x2, int y2)
         {
-            string barcode_define = "HORZ" + CRLF + thickness + ";" + x1 + ";" + y1 + ";" + x2 + ";" + y2 + CRLF + "STOP";
-            if (sendcommand(barcode_define))
+            string line_define = "HORZ" + CRLF + thickness + ";" + x1 + ";" + y1 + ";" + x2 + ";" + y2 + CRLF + "STOP";
+            if (sendcommand(line_define))
                 return true;
             return false;
         }
@@ -561,8 +561,8 @@ namespace DRAMEDOR
         /// <param name="y2">This feature is used to specify the line y axis length for printing.</param>
         public bool printer_vertical(int thickness, int x1, int y1, int x2, int y2)
         {
-            string barcode_define = "VERT" + CRLF + thickness + ";" + x1 + ";" + y1 + ";" + x2 + ";" + y2 + CRLF + "STOP";
-            if (sendcommand(barcode_define))
+            string line_define = "VERT" + CRLF + thickness + ";" + x1 + ";" + y1 + ";" + x2 + ";" + y2 + CRLF + "STOP";
+            if (sendcommand(line_define))
                 return true;
             return false;
         }
