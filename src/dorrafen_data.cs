@@ -141,19 +141,19 @@ namespace DRAMEDOR
         /// </summary>
         public string printer_write_rfid(int length, string membank, string type, string text)
         {
-            string s1 = "RFWTAG;" + length + ";" + membank + CRLF;
-            string s2 = length + ";" + type + ";*" + text + "*" + CRLF
+            string define = "RFWTAG;" + length + ";" + membank + CRLF;
+            string data = length + ";" + type + ";*" + text + "*" + CRLF
                 + "STOP";
 
-            return s1 + s2;
+            return define + data;
         }
 
         public string printer_write_rfid_lock(string LOCK, string format, int length, string membank, string type, string text)
         {
-            string s1 = "RFWTAG;LOCK" + LOCK + ";" + format + ";" + length + ";" + membank + CRLF;
-            string s2 = length + ";" + type + ";*" + text + "*" + CRLF
+            string define = "RFWTAG;LOCK" + LOCK + ";" + format + ";" + length + ";" + membank + CRLF;
+            string data = length + ";" + type + ";*" + text + "*" + CRLF
                 + "STOP";
-            return s1 + s2;
+            return define + data;
         }
 
         /// <summary>
@@ -189,8 +189,8 @@ namespace DRAMEDOR
         /// </summary>
         public string printer_write_rfid_checked(int length, string membank, string type, string text)
         {
-            string s1 = "RFWTAG;" + length + ";" + membank + CRLF;
-            string s2 = length + ";" + type + ";*" + text + "*" + CRLF
+            string define = "RFWTAG;" + length + ";" + membank + CRLF;
+            string data = length + ";" + type + ";*" + text + "*" + CRLF
                 + "STOP";
 
             string step1 = "RFRTAG;" + length + ";" + membank + CRLF;
@@ -200,7 +200,7 @@ namespace DRAMEDOR
 
             string step3 = "VERIFY;" + "DF1;" + type + ";*#DF1 = *;*" + CRLF + "*";
 
-            return s1 + s2 + CRLF + step1 + step2 + step3;
+            return define + data + CRLF + step1 + step2 + step3;
         }
 
         /// <summary>
@@ -209,8 +209,8 @@ namespace DRAMEDOR
         /// </summary>
         public string printer_write_rfid_checked_lock(string LOCK, string format, int length, string membank, string type, string text)
         {
-            string s1 = "RFWTAG;LOCK" + LOCK + ";" + format + ";" + length + ";" + membank + CRLF;
-            string s2 = length + ";" + type + ";*" + text + "*" + CRLF
+            string define = "RFWTAG;LOCK" + LOCK + ";" + format + ";" + length + ";" + membank + CRLF;
+            string data = length + ";" + type + ";*" + text + "*" + CRLF
                 + "STOP";
 
 
@@ -221,7 +221,7 @@ namespace DRAMEDOR
 
             string step3 = "VERIFY;" + "DF1;" + type + ";*#DF1 = *;*" + CRLF + "*";
 
-            return s1 + s2 + CRLF + step1 + step2 + step3;
+            return define + data + CRLF + step1 + step2 + step3;
         }
     }
 }
