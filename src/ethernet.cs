@@ -708,14 +708,10 @@ namespace DRAMEDOR
                             result = tempSocket.Receive(buffer, buffer.Length, SocketFlags.None);
                             if (result > 0)
                             {
-                                for (int i = 0; i <= result - 1; i++)
-                                {
-                                    bytestring += System.Text.Encoding.ASCII.GetString(buffer, 0, result).Replace("\0", "");
-                                    byte_to_string = bytestring;
-                                    if (byte_to_string.Contains(judgement))
-                                        return true;
-                                    break;
-                                }
+                                bytestring += System.Text.Encoding.ASCII.GetString(buffer, 0, result).Replace("\0", "");
+                                byte_to_string = bytestring;
+                                if (byte_to_string.Contains(judgement))
+                                    return true;
                             }
                             else
                                 return false;
